@@ -165,7 +165,10 @@ public class FPS : MonoBehaviour
         // A full white fade over 0.1 seconds flashes the blood image.
         crossfadeColor = new Color(1, 1, 1, fadeValue);
                 bloodDemage_Sprite.CrossFadeColor(crossfadeColor,0.1f ,true, true);
-        
+        if (currentHealth <= 0)
+        {
+            GameOver();
+        }
     }
     /// <summary>
     ///  gameOver

@@ -361,6 +361,7 @@ public int killCount=0;
 			}
 
 			public void CrouchButton_OnClick(){
+				StartCoroutine(DisableCrouchButton());
 			}
 			public void StandButton_OnClick(){
 				// Swapping the buttons waits 0.2 seconds, inside EnableCrouchButton.
