@@ -14,18 +14,26 @@ namespace UnityEngine
         internal Vector3 Min => transform.position + center - size / 2;
         internal Vector3 Max => transform.position + center + size / 2;
 
-        internal bool Overlaps(Collider other) =>
-            Min.x < other.Max.x && other.Min.x < Max.x && Min.y < other.Max.y && other.Min.y < Max.y && Min.z < other.Max.z && other.Min.z < Max.z;
+        internal bool Overlaps(Collider other)
+        {
+            Vector3 min = Min, max = Max, otherMin = other.Min, otherMax = other.Max;
+            return min.x < otherMax.x && otherMin.x < max.x && min.y < otherMax.y && otherMin.y < max.y && min.z < otherMax.z && otherMin.z < max.z;
+        }
 
-        internal bool Holds(Vector3 p) => Min.x <= p.x && p.x <= Max.x && Min.y <= p.y && p.y <= Max.y && Min.z <= p.z && p.z <= Max.z;
+        internal bool Holds(Vector3 p)
+        {
+            Vector3 min = Min, max = Max;
+            return min.x <= p.x && p.x <= max.x && min.y <= p.y && p.y <= max.y && min.z <= p.z && p.z <= max.z;
+        }
 
         // The distance along the ray at which it enters this box, or -1.
         internal float Entry(Vector3 origin, Vector3 direction)
         {
+            Vector3 boxMin = Min, boxMax = Max;
             float near = 0, far = float.MaxValue;
             for (var axis = 0; axis < 3; axis++)
             {
-                float o = origin[axis], d = direction[axis], min = Min[axis], max = Max[axis];
+                float o = origin[axis], d = direction[axis], min = boxMin[axis], max = boxMax[axis];
                 if (System.Math.Abs(d) < 1e-9f)
                 {
                     if (o < min || o > max) return -1;

@@ -10,7 +10,7 @@ public class iTween : MonoBehaviour
     public enum LoopType { none, pingPong }
 
     Hashtable args;
-    bool rotate, local;
+    bool rotate, local, pingPong;
     Vector3 from, change;
     float elapsed, duration;
 
@@ -31,17 +31,18 @@ public class iTween : MonoBehaviour
         tween.args = args;
         tween.rotate = rotate;
         tween.local = args["islocal"] is bool islocal && islocal;
+        tween.pingPong = args["looptype"] is LoopType loop && loop == LoopType.pingPong;
         tween.duration = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1;
         tween.from = tween.Current;
-        var to = new[] { tween.from.x, tween.from.y, tween.from.z };
+        var change = new float[3];
         var keys = new[] { "x", "y", "z" };
         for (var i = 0; i < 3; i++)
         {
-            if (args.ContainsKey(keys[i])) to[i] = Convert.ToSingle(args[keys[i]]);
+            var to = args.ContainsKey(keys[i]) ? Convert.ToSingle(args[keys[i]]) : tween.from[i];
             // A rotation takes the shorter way round.
-            to[i] = rotate ? Mathf.DeltaAngle(tween.from[i], to[i]) : to[i] - tween.from[i];
+            change[i] = rotate ? Mathf.DeltaAngle(tween.from[i], to) : to - tween.from[i];
         }
-        tween.change = new Vector3(to[0], to[1], to[2]);
+        tween.change = new Vector3(change[0], change[1], change[2]);
     }
 
     Vector3 Current
@@ -59,7 +60,6 @@ public class iTween : MonoBehaviour
     void Update()
     {
         elapsed += Time.deltaTime;
-        var pingPong = args["looptype"] is LoopType loop && loop == LoopType.pingPong;
         var progress = Mathf.Min(elapsed / duration, pingPong ? 2 : 1);
         Current = from + change * (progress > 1 ? 2 - progress : progress);
         if (pingPong && progress >= 2) elapsed = 0;
