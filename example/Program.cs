@@ -27,6 +27,7 @@ Engine.Run(7);
 Console.WriteLine($"Code entered: door turned to {level["cardcode.Child1"].transform.eulerAngles.y:F0} degrees, keypad shown: {level.Tps.securityPassCode_UI.activeSelf}");
 
 level.Tps.SwitchToFPS();
+Engine.Step();
 level.Fps.fpsCamera.transform.LookAt(level.ShootEnemy.bodyCollider.transform);
 Engine.Step();
 Console.WriteLine($"First-person view, aimed at an enemy: crosshair {level.Fps.crossheir.sprite.name}");

@@ -115,7 +115,10 @@ public class LevelScene : Scene
         Fps = rig.AddComponent<FPS>();
         var fpsBody = Make("FPSPlayer", rig);
         Fps.fpsPlayer = fpsBody.AddComponent<FPSPlayer>();
-        var fpsCameraRoot = Make("FPSPlayerCamera", fpsBody, y: 0.8f);
+        // The camera stands beside the body, not under it: the kit keeps it on the body.
+        var fpsCameraRoot = Make("FPSPlayerCamera", rig, y: 0.8f);
+        Fps.fpsPlayer.cameraObject = fpsCameraRoot;
+        Fps.fpsPlayer.cameraHeight = 0.8f;
         Fps.fpsCamera = Add<Camera>("FPSCamera", fpsCameraRoot);
         Fps.fpsCamera.gameObject.AddComponent<PostprocessStarter>();
         var weapons = Add<PlayerWeapons>("Weapons", Fps.fpsCamera.gameObject);

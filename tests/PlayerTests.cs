@@ -43,8 +43,12 @@ public class PlayerTests : World
         tps.tpsCamera.GetComponent<PostprocessStarter>().enabled = false;
         tps.weaponSelectionScript.SelectWeapon("mp5");
         Assert.Equal(1, GameConstants.weaponIndex);
+        tps.transform.eulerAngles = new Vector3(0, 45, 0);
         tps.SwitchToFPS();
+        Engine.Step();
         Assert.Equal(0.5f, tps.fps_Player.transform.position.y);
+        Assert.Equal(new Vector3(0, 1.3f, 0).ToString(), tps.fps_Player_camera.transform.position.ToString());
+        Assert.Equal(45, tps.fps_Player_camera.transform.eulerAngles.y, 3);
         Assert.True(tps.fps_UI.activeSelf && !tps.tps_UI.activeSelf && !tps.tps_Player.activeSelf);
         Assert.True(level.Fps.playerWeapon.weaponOrder[2].activeSelf);
         Assert.False(level.Fps.playerWeapon.weaponOrder[1].activeSelf);
@@ -53,9 +57,9 @@ public class PlayerTests : World
         Assert.True(tps.weaponSelectionScript.changeFTPS && tps.buttonHint_Script.changeFTPS);
 
         level.Fps.fpsCamera.GetComponent<PostprocessStarter>().enabled = true;
-        tps.fps_Player_camera.transform.eulerAngles = new Vector3(20, 90, 0);
+        tps.fps_Player_camera.transform.eulerAngles += new Vector3(20, 0, 0);
         level.Fps.SwitchToTPS();
-        Assert.Equal(new Vector3(0, 90, 0).ToString(), tps.tps_Player.transform.eulerAngles.ToString());
+        Assert.Equal(new Vector3(0, 45, 0).ToString(), tps.tps_Player.transform.eulerAngles.ToString());
         Assert.True(tps.tps_Player.activeSelf && tps.tps_UI.activeSelf && !tps.fps_UI.activeSelf && !level.Fps.fps_Player.activeSelf);
         Assert.True(tps.tpsCamera.GetComponent<PostprocessStarter>().enabled);
         Assert.True(level["mp5"].activeSelf && !level["m1911"].activeSelf);
