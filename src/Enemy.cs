@@ -263,6 +263,7 @@ public class Enemy : MonoBehaviour
     {
         //Set the maximum and currect zombie health
         maxHealth = newHealth;
+        currentHealth = newHealth;
 
     }
 
